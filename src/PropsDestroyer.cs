@@ -31,12 +31,14 @@ public class PropsDestroyer : MonoBehaviour
 
     public void DestroyProp(bool explode)
     {
-        // The wreck effect spawns only once, but healing, score and the collider step run again on
-        // every call.
-        if(!isRekt && wreckEffect != null)
+        if(isRekt)
+        {
+            return;
+        }
+        isRekt = true;
+        if(wreckEffect != null)
         {
             Instantiate(wreckEffect, transform.position, Quaternion.identity);
-            isRekt = true;
         }
 
         StatusC PStatus = Player.GetComponent<StatusC>();

@@ -12,10 +12,11 @@ public class Tests
     static T Find<T>(string tag) => GameObject.FindGameObjectWithTag(tag).GetComponent<T>();
 
     [Fact]
-    public void PropScoresHealsAndExplodes()
+    public void PropScoresHealsAndExplodesOnce()
     {
         int health = player.health;
         qm.currentQuest = 1;
+        prop.DestroyProp(true);
         prop.DestroyProp(true);
         Assert.InRange(qm.currentScore, prop.Gain - prop.gainTolerance, prop.Gain + prop.gainTolerance - 1);
         DamagePopupC popup = Object.scene[^1].GetComponent<DamagePopupC>();
