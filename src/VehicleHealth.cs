@@ -4,7 +4,7 @@ public class VehicleHealth : MonoBehaviour
 {
     public int Health;
     public GameObject PointingTarget;
-    private bool temp;
+    private bool isRekt;
     QuestManager QM;
     private AudioSource source;
     int maxHealth = 100;
@@ -36,9 +36,9 @@ public class VehicleHealth : MonoBehaviour
         {
             // Sets once, so repeated calls after health reaches zero never score or collapse
             // twice.
-            if (!temp)
+            if (!isRekt)
             {
-                temp = true;
+                isRekt = true;
                 if (tag == "Building")
                 {
                     
